@@ -1,7 +1,5 @@
 // A plain stand-in for Unity's UI text, not Unity itself: it draws a label by printing "name: text"
 // on a line of its own when the text changes.
-using System;
-
 namespace UnityEngine.UI
 {
 	public class Text : Behaviour
@@ -11,7 +9,7 @@ namespace UnityEngine.UI
 		public string text {
 			get { return shown; }
 			set {
-				if(value != shown) Console.WriteLine(name + ": " + value);
+				if(value != shown) Debug.Log(name + ": " + value);
 				shown = value;
 			}
 		}
