@@ -56,11 +56,10 @@ public static class Game
 	/// </summary>
 	public static void Battle(string leftName, string rightName)
 	{
-		GameObject left = NewTamer(TamerSide.Left, NewMonster(leftName));
-		GameObject right = NewTamer(TamerSide.Right, NewMonster(rightName));
+		// Unity starts a scene's objects in no set order; here the manager's Start runs first.
 		Manager = new GameObject("Game Manager").AddComponent<TamerGameManager>();
-		Manager.objectTamerLeft = left;
-		Manager.objectTamerRight = right;
+		Manager.objectTamerLeft = NewTamer(TamerSide.Left, NewMonster(leftName));
+		Manager.objectTamerRight = NewTamer(TamerSide.Right, NewMonster(rightName));
 		Manager.monsterNameLeft = NewLabel("Left name");
 		Manager.monsterNameRight = NewLabel("Right name");
 		Manager.StateLeftText = NewLabel("Left state");

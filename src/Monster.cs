@@ -49,6 +49,10 @@ public class Monster : MonoBehaviour
 
 	void Awake ()
 	{
+		if(monsterName == "") {
+			monsterName = "Generic Monster";
+		}
+
 		// Guard keeps later monsters from adding a second copy of each move.
 		if (moves == null) {
 			Debug.Log("Start Monster Move List");
@@ -59,10 +63,6 @@ public class Monster : MonoBehaviour
 
 	void Start ()
 	{
-		if(monsterName == "") {
-			monsterName = "Generic Monster";
-		}
-
 		Move attackMove = GetMove("Attack");
 		if(attackMove != null) Debug.Log("Adicionando " + attackMove.Name + " ao Monstro: " + MonsterName + ".");
 		ShowMoves();

@@ -27,7 +27,7 @@ public class Tamer : MonoBehaviour
 		get { return myPetComponent; }
 	}
 
-    void Start()
+    void Awake()
     {
 		myPetComponent = myPet.GetComponent<Monster>();
 		commands = new List<Command>();

@@ -96,7 +96,9 @@ public class GameTests
 		Hit(KeyCode.P, Right.MyPet);
 		Assert.Equal("Suffering", Game.Manager.StateLeftText.text);
 		Assert.Equal("Attacking", Game.Manager.StateRightText.text);
+		// The manager updates first, so its labels show a change on the next frame.
 		Engine.Frame(3);
+		Engine.Frame(0);
 		Assert.Equal("Waiting", Game.Manager.StateRightText.text);
 	}
 

@@ -22,17 +22,18 @@ namespace UnityEngine
 		internal static void Add(MonoBehaviour behaviour)
 		{
 			behaviours.Add(behaviour);
-			behaviour.Call("Awake");
 		}
 
 		/// <summary>
-		/// Drops the open scene's objects and builds the one with that build index.
+		/// Drops the open scene's objects, builds the one with that build index, then calls Awake on
+		/// each, as Unity does once a scene's fields are all set.
 		/// </summary>
 		public static void Open(int buildIndex)
 		{
 			behaviours.Clear();
 			Scene = buildIndex;
 			Scenes[buildIndex]();
+			foreach(MonoBehaviour behaviour in behaviours) behaviour.Call("Awake");
 		}
 
 		/// <summary>

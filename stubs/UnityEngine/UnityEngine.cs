@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Serialized strings left unset read "", as Unity's serializer leaves them; a MonoBehaviour
-		/// joins the scene and gets its Awake.
+		/// joins the scene, which calls its Awake once built.
 		/// </summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
