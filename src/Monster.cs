@@ -84,7 +84,7 @@ public class Monster : MonoBehaviour
 			}
 		}
 
-		if(animator.GetAnimatorTransitionInfo(0).userNameHash.ToString() == "waiting") ChangeState(MonsterState.Waiting);
+		if(animator.GetAnimatorTransitionInfo(0).userNameHash == Animator.StringToHash("waiting")) ChangeState(MonsterState.Waiting);
 	}
 	
 	#endregion
@@ -116,8 +116,8 @@ public class Monster : MonoBehaviour
 	}
 
 	public void ListenTamer(CommandType type, TamerSide playerSide) {
-		// Passes when this monster is alive or when the opponent is already defeated.
-		if (!IsDefeat || Opponent.IsDefeat)
+		// Passes only while neither monster is defeated.
+		if (!IsDefeat && !Opponent.IsDefeat)
 		{
 			// While resting the command is ignored, not queued.
 			if(isRestToNextMove) {

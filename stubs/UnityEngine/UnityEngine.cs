@@ -143,6 +143,11 @@ namespace UnityEngine
 	/// </summary>
 	public class Animator : Behaviour
 	{
+		public static int StringToHash(string name)
+		{
+			return name.GetHashCode();
+		}
+
 		public void SetTrigger(string name)
 		{
 		}
