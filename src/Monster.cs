@@ -103,8 +103,7 @@ public class Monster : MonoBehaviour
 	}
 
 	public void PopulateMoves() {
-			Move attack = new Move("Attack", 2f, 20, CommandType.Attack, 10);
-			moves.Add(attack);
+			moves.Add(new Move("Attack", 2f, 20, CommandType.Attack, 10));
 	}
 
 	public static Move GetMove(string name) {
